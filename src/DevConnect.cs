@@ -205,7 +205,8 @@ namespace evmeTo
                 RevUdpClient.Client.ReceiveTimeout = 200;
 
                 byte[] InValue = new byte[] { Convert.ToByte(false) }, OutValue = new byte[4];
-                RevUdpClient.Client.IOControl((IOControlCode)(-1744830452), InValue, OutValue);
+                if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+                    RevUdpClient.Client.IOControl((IOControlCode)(-1744830452), InValue, OutValue);
 
             }
             catch (Exception)

@@ -703,8 +703,8 @@ namespace evmeTo
                 byte[] Header = new byte[8];
                 FileHandler.Read(Header, 0, 8);
 
-                //首先判断类型，前8个字符应该是"soltaTroFiw"
-                if (System.Text.Encoding.Default.GetString(Header) != "soltaTroFiw")
+                //首先判断类型，前8个字符应该是"soltaTro"
+                if (System.Text.Encoding.Default.GetString(Header) != "soltaTro")
                 {
                     FileHandler.Close();
                     return false;

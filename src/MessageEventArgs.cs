@@ -13,7 +13,7 @@ namespace evmeTo
         public byte AppType;
         public byte FwType;
         
-        public MessageEventArgs(DevConnState state, uint Val, byte type = 0, byte fwtype = 0)
+        public MessageEventArgs(DevConnState state, uint Val = 0, byte type = 0, byte fwtype = 0)
         {
             this.State = state; this.Progress = Val; AppType = type; FwType = fwtype; 
         }
