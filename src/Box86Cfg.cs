@@ -67,7 +67,12 @@ namespace evmeTo
 
         private void BtnKeySet_Click(object sender, EventArgs e)
         {
-            new KeySet(rfDevList, maps, CheckedKey()).ShowDialog(this);
+            int key = CheckedKey();
+            // 删除按键 answers Abort: the key is left unset.
+            if (new KeySet(rfDevList, maps, key).ShowDialog(this) == DialogResult.Abort)
+            {
+                maps[key] = new KeyMap();
+            }
             UpdateKeyText();
         }
     }

@@ -15,10 +15,11 @@ namespace evmeTo.Tests
         static readonly byte[] ModuleImage = Enumerable.Range(0, 50).Select(i => (byte)(i + 1)).ToArray();
         const byte HostPlatform = 0x51, HostFw = 0x51, ModulePlatform = 0xA0, ModuleFw = 0xA1;
 
-        static FrmDeviceFw Open()
+        static FrmDeviceFw Open(string id = null)
         {
             Ui.Settle();
-            FrmDeviceFw form = new FrmDeviceFw(new DeviceStatus { DeviceID = Gw.DeviceId, DeviceName = Gw.DeviceId, IpAddress = "127.0.0.1" });
+            id = id ?? Gw.DeviceId;
+            FrmDeviceFw form = new FrmDeviceFw(new DeviceStatus { DeviceID = id, DeviceName = id, IpAddress = "127.0.0.1" });
             form.Show();
             Ui.Until(() => Ui.Get<ComboBox>(form, "cBoxDevType").Enabled);
             return form;
@@ -83,6 +84,16 @@ namespace evmeTo.Tests
                 Ui.Get<ListView>(form, "DeviceList").Items.Cast<ListViewItem>().Select(r => r.Text));
             Assert.Equal("APP 1.2.3", Row(form, 0xFE).SubItems[1].Text);
             Assert.Equal("APP 1.0.258", Row(form, 2).SubItems[1].Text);
+            form.Close();
+        }
+
+        [Fact]
+        public void AnotherGatewaysIdGetsNoRowsAndDefaultDeviceNames()
+        {
+            FrmDeviceFw form = Open("9876543210");
+            Assert.Empty(Ui.Get<ListView>(form, "DeviceList").Items);
+            Ui.Get<ComboBox>(form, "cBoxDevType").SelectedIndex = 2;
+            Assert.Equal("物联设备 2", Ui.Get<ComboBox>(form, "cBoxDevID").Items[0]);
             form.Close();
         }
 
@@ -275,10 +286,15 @@ namespace evmeTo.Tests
             Ui.OnDialog<Box86Cfg>(dialog =>
             {
                 remembered = Ui.Get<RadioButton>(dialog, "rbKey2").Checked;
+                Ui.OnDialog<KeySet>(keySet => Ui.Get<Button>(keySet, "btnCancel").PerformClick());
+                Ui.Get<Button>(dialog, "BtnKeySet").PerformClick();
+                key2 = Ui.Get<RadioButton>(dialog, "rbKey2").Text;
                 Ui.Get<Button>(dialog, "BtnCancel").PerformClick();
             });
             Ui.Click(form, "Btn86BoxCfg");
             Assert.True(remembered);
+            Assert.Equal("按键2", key2);
+            Assert.Equal(4, Ui.Get<KeyMap[]>(Ui.Get<object>(form, "DevConn"), "Box86KeyMaps")[1].rfId);
             form.Close();
         }
     }
