@@ -695,7 +695,7 @@ namespace evmeTo
 
             /*
                 | 文件类型 |文件源长度 |    空           |  文件描述符1     |  文件描述符2     |  文件数据1              |  文件数据2              |  文件CRC  | 
-                | "soltaTroFiw"| 4byte    | 4byte|描述符总数|  | datalen | Origin | ver | cbpalform ||   datalen | Origin | ver | cbpalform || data1 data2 dat3 ....  | data1 data2 dat3 ....   | CRC 4byte |
+                | "soltaTro"   | 4byte    | 4byte|描述符总数|  | datalen | Origin | ver | cbpalform ||   datalen | Origin | ver | cbpalform || data1 data2 dat3 ....  | data1 data2 dat3 ....   | CRC 4byte |
              */
             System.IO.FileStream FileHandler = new System.IO.FileStream(Filename, System.IO.FileMode.Open, System.IO.FileAccess.Read);
             try
