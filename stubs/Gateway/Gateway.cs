@@ -41,7 +41,6 @@ namespace Gateway
         public string[] RfNames = new string[16];
         public byte[] RfTypes = Enumerable.Repeat((byte)0xff, 16).ToArray();
         private UdpClient udp;
-        private Thread thread;
         private int streamPort = 0x2204;
 
         public GatewayStub(string dataFile)
@@ -78,14 +77,7 @@ namespace Gateway
         public void Start()
         {
             udp = new UdpClient(new IPEndPoint(IPAddress.Loopback, 8207));
-            thread = new Thread(Run) { IsBackground = true };
-            thread.Start();
-        }
-
-        public void Stop()
-        {
-            udp.Close();
-            thread.Join(1000);
+            new Thread(Run) { IsBackground = true }.Start();
         }
 
         private void Run()
@@ -98,14 +90,8 @@ namespace Gateway
                 {
                     data = udp.Receive(ref remote);
                 }
-                catch (ObjectDisposedException)
-                {
-                    return;
-                }
                 catch (SocketException)
                 {
-                    if (udp.Client == null)
-                        return;
                     continue;
                 }
                 lock (this)
