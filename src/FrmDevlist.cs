@@ -36,7 +36,7 @@ namespace evmeTo
             {
                 foreach (string dev in Devs)
                 {
-                    tBoxDevList.AppendText(dev + "\n");
+                    tBoxDevList.AppendText(dev + "\r\n");
                 }
             }
         }

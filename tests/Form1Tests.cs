@@ -8,11 +8,12 @@ namespace evmeTo.Tests
     public class Form1Tests
     {
         const string Line = "0123456789               127.0.0.1";
+        const string Other = "9876543210               127.0.0.2";
 
         static Form1 Start()
         {
             string file = Path.GetTempFileName();
-            File.WriteAllLines(file, new[] { "  " + Line + " ", "0123456789 127.0.0.1", "" });
+            File.WriteAllLines(file, new[] { "  " + Line + " ", "0123456789 127.0.0.1", Other, "" });
             Form1 form = new Form1(file);
             form.Show();
             return form;
@@ -23,7 +24,7 @@ namespace evmeTo.Tests
         {
             Form1 form = Start();
             ListView rows = Ui.Get<ListView>(form, "DevList");
-            Assert.Equal(1, rows.Items.Count);
+            Assert.Equal(2, rows.Items.Count);
             Assert.Equal("0123456789", rows.Items[0].Text);
             Assert.Equal("127.0.0.1", rows.Items[0].SubItems[1].Text);
             form.Close();
@@ -44,7 +45,7 @@ namespace evmeTo.Tests
             });
             Ui.Click(form, "BtnDevList");
             Assert.True(readOnly);
-            Assert.Equal(Line, text.Trim());
+            Assert.Equal(Line + "\r\n" + Other + "\r\n", text);
             form.Close();
         }
 
@@ -52,14 +53,13 @@ namespace evmeTo.Tests
         public void EditedListKeepsOnlyLinesOf34Characters()
         {
             Form1 form = Start();
-            string other = "9876543210               127.0.0.2";
             Ui.OnDialog<FrmDevlist>(d =>
             {
-                Ui.Get<TextBox>(d, "tBoxDevList").Text = Line + "\r\nshort line\r\n " + other + "\r\n";
+                Ui.Get<TextBox>(d, "tBoxDevList").Text = Line + "\r\nshort line\r\n " + Other + "\r\n";
                 Ui.Get<Button>(d, "Btn_OK").PerformClick();
             });
             Ui.Click(form, "BtnEditList");
-            Assert.Equal(new ArrayList { Line, other }, form.Devs);
+            Assert.Equal(new ArrayList { Line, Other }, form.Devs);
             Assert.Equal("9876543210", Ui.Get<ListView>(form, "DevList").Items[1].Text);
             form.Close();
         }
