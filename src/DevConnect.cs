@@ -118,8 +118,9 @@ namespace evmeTo
                 if (IsDesAdd == true)
                 {
                     // Only radio ids 2 to 15 are listed, and each takes a 20-byte record. For i =
-                    // 2, the type is at byte 82 and the 16-byte name at bytes 63 to 78. Entries
-                    // are appended, and RfDevList is not cleared first.
+                    // 2, the type is at byte 82 and the 16-byte name at bytes 63 to 78. The
+                    // entries replace those of an earlier call.
+                    RfDevList.Clear();
                     for (int i = 2; i < 16; i++ )
                     {
                         RfDev rfdev = new RfDev();
@@ -166,6 +167,7 @@ namespace evmeTo
             }
             else
             {
+                RfDevList.Clear();
                 for(int i=2;i<16;i++)
                 {
                     RfDev rfdev=new RfDev();
@@ -413,13 +415,13 @@ namespace evmeTo
         }
 
         /// <summary>
-        /// This is refused only when the state is not Connected and a command is already queued.
+        /// This is refused unless the state is Connected, so a running transfer keeps its file.
         /// The file is positioned at CurrentFile.Offset, so only the region described by FileDesc
         /// is sent.
         /// </summary>
         public bool StartUpgradeFw(string FilePath, FileDescriptor FileDesc)		// 设置更新固件参数。
         {
-            if ((Current_State != DevConnState.State_Connected) && (Command != 0))
+            if (Current_State != DevConnState.State_Connected)
             {
                 return false;
             }
@@ -447,13 +449,13 @@ namespace evmeTo
 
         public bool StartUploadCfg(String FilePath, UInt16 len)
         {
-            if ((Current_State != DevConnState.State_Connected) && (Command != 0))
+            if (Current_State != DevConnState.State_Connected)
             {
                 return false;
             }
             try
             {
-                UpLoadFile = new FileStream(FilePath, FileMode.OpenOrCreate, FileAccess.Write);
+                UpLoadFile = new FileStream(FilePath, FileMode.Create, FileAccess.Write);
                 CfgOffset = 0;
                 CfgLen = len;
                 Retry = 0;
@@ -473,7 +475,7 @@ namespace evmeTo
         }
         public bool StartDownloadCfg(String FilePath)
         {
-            if ((Current_State != DevConnState.State_Connected) && (Command != 0))
+            if (Current_State != DevConnState.State_Connected)
             {
                 return false;
             }
@@ -575,10 +577,18 @@ namespace evmeTo
             
             // A separate short-lived socket is used, so this call does not touch the receive port
             // bound in OpenRevPort. Replies are read on this socket with its own 1 s timeout.
-            UdpClient newSend = new UdpClient();
             IPEndPoint remote = new IPEndPoint(IPAddress.Parse(Device.IpAddress), 8207);
+            UdpClient newSend = new UdpClient();
             
-            newSend.Send(sendBytes, i, remote);
+            try
+            {
+                newSend.Send(sendBytes, i, remote);
+            }
+            catch (Exception)
+            {
+                newSend.Close();
+                throw;
+            }
             byte[] recvBytes = null;
             if (NeedRet)
             {
@@ -629,11 +639,17 @@ namespace evmeTo
             sendBytes[2] = (byte)((i - 4) >> 8);
             sendBytes[1] = (byte)((i - 4));
             sendBytes[i++] = 3;
-            UdpClient newSend = new UdpClient();
             IPEndPoint remote = new IPEndPoint(IPAddress.Parse(Device.IpAddress), 8207);
+            UdpClient newSend = new UdpClient();
 
-            newSend.Send(sendBytes, i, remote);
-            newSend.Close();
+            try
+            {
+                newSend.Send(sendBytes, i, remote);
+            }
+            finally
+            {
+                newSend.Close();
+            }
         }
         private void SendDevQuery()
         {
@@ -740,7 +756,8 @@ namespace evmeTo
                 }
                 if (Current_State == DevConnState.State_Connected)
                 {
-                    switch(Command)
+                    byte Cmd = Command;
+                    switch(Cmd)
                     {
                         case CMD_UPGRADE:
                             if (DownLoadFile != null)
@@ -782,8 +799,10 @@ namespace evmeTo
                             break;
                     }
                     // Command is cleared even when an upgrade was requested without an open file,
-                    // so that request is dropped rather than retried.
-                    Command = 0;
+                    // so that request is dropped rather than retried. With none dispatched it is
+                    // left alone, so a command queued meanwhile is sent with the next answer.
+                    if (Cmd != 0)
+                        Command = 0;
                 }
             }
 
@@ -977,7 +996,7 @@ namespace evmeTo
             byte DatLen = (byte)(RfDevId == 0xFE ? DevIdLength : 9);
             byte[] dat = new byte[DatLen];
             UInt32 Filelen = CurrentFile.FileLen;
-            dat[0] = 0x08;
+            dat[0] = (byte)(DatLen - 1);
             dat[1] = 0x22;
             if (RfDevId == 0xFE)										// 主机升级
             {

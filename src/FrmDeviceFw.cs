@@ -134,7 +134,8 @@ namespace evmeTo
                     {
                         cBoxDevID.Items.AddRange(new object[] { item.name });
                     }
-                    cBoxDevID.SelectedIndex = 0;
+                    if (cBoxDevID.Items.Count > 0)
+                        cBoxDevID.SelectedIndex = 0;
                     cBoxDevID.Enabled = true;
                     break;
                 case 3:
@@ -412,7 +413,8 @@ namespace evmeTo
 
                     pBoxStatus.Image = evmeTo.Properties.Resources.ball_green;
                     lBState.Text = "已连接";
-                    LBCurrentDev.Text = GetDevName(ConnectedItem.Tag as DevOnlineState);
+                    if (ConnectedItem != null)
+                        LBCurrentDev.Text = GetDevName(ConnectedItem.Tag as DevOnlineState);
                     pBDownload.Value = 0;
 
                     BtnConnect.Text = "断开连接";
@@ -722,9 +724,8 @@ namespace evmeTo
                     return false;
                 }
 
-                // The list is replaced only after the header checks pass, but it can be left
-                // partly filled when a later descriptor fails.
-                FileDescList = new ArrayList();
+                // The list is replaced only once every descriptor has passed.
+                ArrayList DescList = new ArrayList();
                 // Descriptors follow a 16-byte header, 16 bytes each, and the first data block
                 // must start right after them. For example, 3 descriptors put the first block at
                 // 16 + 3*16 = 64.
@@ -755,9 +756,10 @@ namespace evmeTo
                     // any gap or overlap rejects the whole file.
                     NextFwDataOrginExpect += Descriptor.FileLen; 
     
-                    FileDescList.Add(Descriptor);
+                    DescList.Add(Descriptor);
                 }
                 FileHandler.Close();
+                FileDescList = DescList;
                 return true;
             }
             catch
@@ -776,13 +778,12 @@ namespace evmeTo
             if (strFileName.Length != 1)
                 return;
 
-            tBoxFileName.Text = strFileName[0];
-
             if (CheckUpgradeFile(strFileName[0]) == false)
             {
                 MessageBox.Show("无法识别的文件格式！ ", "文件错误", MessageBoxButtons.OK);           
                 return;
             }
+            tBoxFileName.Text = strFileName[0];
 
             // Loading a new file recomputes the upgradable version for every row. Rows without a
             // match are cleared.

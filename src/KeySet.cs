@@ -304,9 +304,13 @@ namespace evmeTo
                     {
                         this.cBoxCtrlType.Enabled = base.Enabled;
                         this.cBoxCtrlType.Items.AddRange(new object[] { "空调", "电源", "窗帘开", "窗帘关" });
-                        if (this.maps[this.id].ctrlType == 0xff)
+                        if ((this.maps[this.id].ctrlType == 0xff) || (this.maps[this.id].ctrlType == 4))
                         {
                             this.cBoxCtrlType.SelectedIndex = 0;
+                        }
+                        else if (this.maps[this.id].ctrlType == 1)
+                        {
+                            this.cBoxCtrlType.SelectedIndex = 1;
                         }
                         else if (this.maps[this.id].ctrlType == 2)
                         {

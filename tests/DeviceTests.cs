@@ -101,10 +101,20 @@ namespace evmeTo.Tests
         public void FirmwarePackageMatchesItsRows()
         {
             FrmDeviceFw form = Open();
-            Load(form, true);
+            string path = Load(form, true);
             Assert.Equal("2.0.7", Row(form, 0xFE).SubItems[2].Text);
             Assert.Equal("1.1.9", Row(form, 3).SubItems[2].Text);
             Assert.Equal("", Row(form, 5).SubItems[2].Text);
+
+            byte[] bad = Package(Tuple.Create(ModuleFw, ModulePlatform, 1u, ModuleImage));
+            bad[28]++;
+            string badPath = Path.GetTempFileName();
+            File.WriteAllBytes(badPath, bad);
+            Ui.OnDialog<Form>(box => box.Close(), box => box.Text == "文件错误");
+            Ui.ChooseFile(badPath);
+            Ui.Click(form, "BtnFile");
+            Assert.Equal(path, Ui.Get<TextBox>(form, "tBoxFileName").Text);
+            Assert.Equal(2, Ui.Get<System.Collections.ArrayList>(form, "FileDescList").Count);
             form.Close();
         }
 
@@ -201,9 +211,18 @@ namespace evmeTo.Tests
         public void PowerControllerOnAndOff()
         {
             Module power = Gw.Modules[3];
+            uint version = power.Version;
+            power.Version = 0;
             FrmDeviceFw form = Open();
             Connect(form, 2, 1);
-            Assert.True(Ui.Get<Button>(form, "BtnPwrOn").Visible);
+            power.Version = version;
+            Assert.True(Ui.Get<Button>(form, "BtnPwrOn").Visible && Ui.Get<Button>(form, "BtnPwrOn").Enabled);
+            object conn = Ui.Get<object>(form, "DevConn");
+            Ui.Call(conn, "UpdateRfList");
+            Gw.RfTypes[6] = 1;
+            Ui.Call(conn, "UpdateRfList");
+            Gw.RfTypes[6] = 0xff;
+            Assert.Equal((byte)1, Ui.Call(conn, "GetRfDevType", (byte)6));
             Ui.Click(form, "BtnPwrOn");
             Ui.Until(() => power.Power == 1);
             Ui.Click(form, "BtnPwrOff");
@@ -241,7 +260,9 @@ namespace evmeTo.Tests
             random.NextBytes(aircon.IrTable);
             FrmDeviceFw form = Open();
             Connect(form, 2, 0);
-            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".bin");
+            string path = Path.GetTempFileName();
+            File.WriteAllBytes(path, new byte[6000]);
+            Ui.OnDialog<Form>(box => box.Controls.OfType<Button>().First(b => b.Text == "OK").PerformClick(), box => box.GetType().Name == "MessageBoxForm");
             Ui.ChooseFile(path);
             Ui.Click(form, "BtnExport");
             Ui.Until(() => { try { return File.ReadAllBytes(path).SequenceEqual(aircon.IrTable); } catch (IOException) { return false; } });
@@ -251,6 +272,9 @@ namespace evmeTo.Tests
             File.WriteAllBytes(path, codes);
             Ui.ChooseFile(path);
             Ui.Click(form, "BtnImport");
+            Ui.Until(() => State(form) == "正在导入");
+            Assert.False((bool)Ui.Call(Ui.Get<object>(form, "DevConn"), "StartUpgradeFw", path,
+                Activator.CreateInstance(typeof(FrmDeviceFw).Assembly.GetType("evmeTo.FileDescriptor"), true)));
             Ui.Until(() => aircon.IrTable.SequenceEqual(codes));
             form.Close();
         }
@@ -259,7 +283,7 @@ namespace evmeTo.Tests
         public void Box86KeysAreFetchedEditedAndSent()
         {
             Module box = Gw.Modules[5];
-            box.KeyTable = new byte[] { 0x13, 0xff, 0x10 };
+            box.KeyTable = new byte[] { 0x13, 0xff, 0x10, 0x46, 0xff, 0x02 };
             FrmDeviceFw form = Open();
             Connect(form, 2, 3);
             Ui.Until(() => Ui.Get<KeyMap[]>(Ui.Get<object>(form, "DevConn"), "Box86KeyMaps")[0] != null);
@@ -280,20 +304,29 @@ namespace evmeTo.Tests
             Ui.Click(form, "Btn86BoxCfg");
             Assert.Equal("按键1  电源控制器", key1);
             Assert.Equal("按键2  窗帘控制器", key2);
-            Ui.Until(() => box.KeyTable.SequenceEqual(new byte[] { 0x13, 0xff, 0x10, 0x24, 100, 0x21 }));
+            Ui.Until(() => box.KeyTable.SequenceEqual(new byte[] { 0x13, 0xff, 0x10, 0x24, 100, 0x21, 0x46, 0xff, 0x02 }));
 
             bool remembered = false;
+            string type3 = null;
             Ui.OnDialog<Box86Cfg>(dialog =>
             {
                 remembered = Ui.Get<RadioButton>(dialog, "rbKey2").Checked;
                 Ui.OnDialog<KeySet>(keySet => Ui.Get<Button>(keySet, "btnCancel").PerformClick());
                 Ui.Get<Button>(dialog, "BtnKeySet").PerformClick();
                 key2 = Ui.Get<RadioButton>(dialog, "rbKey2").Text;
+                Ui.Get<RadioButton>(dialog, "rbKey3").Checked = true;
+                Ui.OnDialog<KeySet>(keySet =>
+                {
+                    type3 = Ui.Get<ComboBox>(keySet, "cBoxCtrlType").Text;
+                    Ui.Get<Button>(keySet, "btnCancel").PerformClick();
+                });
+                Ui.Get<Button>(dialog, "BtnKeySet").PerformClick();
                 Ui.Get<Button>(dialog, "BtnCancel").PerformClick();
             });
             Ui.Click(form, "Btn86BoxCfg");
             Assert.True(remembered);
             Assert.Equal("按键2", key2);
+            Assert.Equal("空调", type3);
             Assert.Equal(4, Ui.Get<KeyMap[]>(Ui.Get<object>(form, "DevConn"), "Box86KeyMaps")[1].rfId);
             form.Close();
         }
