@@ -20,6 +20,10 @@ namespace evmeTo.Tests
             Ui.Settle();
             id = id ?? Gw.DeviceId;
             FrmDeviceFw form = new FrmDeviceFw(new DeviceStatus { DeviceID = id, DeviceName = id, IpAddress = "127.0.0.1" });
+            // Mono's file dialog never finishes listing a folder that holds a named pipe, as the
+            // temporary folder does while dotnet runs; its last folder is kept in ~/.mono.
+            foreach (string dialog in new[] { "oPenFirmware", "SaveCfgFile", "OpenCfgFile" })
+                Ui.Get<FileDialog>(form, dialog).InitialDirectory = AppDomain.CurrentDomain.BaseDirectory;
             form.Show();
             Ui.Until(() => Ui.Get<ComboBox>(form, "cBoxDevType").Enabled);
             return form;
