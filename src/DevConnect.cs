@@ -551,29 +551,29 @@ namespace evmeTo
             // The device id must encode to exactly 10 bytes under the system code page. Otherwise
             // nothing is sent and null is returned.
             byte[] buf = Encoding.Default.GetBytes(Device.DeviceID);
-            if (buf.Length != 10)
+            if (buf.Length != DevIdLength)
             {
                 return null;
             }
-            sendBytes[0] = 0x68;
-            sendBytes[3] = 0x68;
-            i = 4;
+            sendBytes[0] = DevCtrlPkg.PkgHeadBegin;
+            sendBytes[3] = DevCtrlPkg.PkgHeadEnd;
+            i = DevCtrlPkg.PkgHeadLen;
             sendBytes[i++] = Cmd;
-            Array.Copy(buf, 0, sendBytes, i, 10);
-            i += 10;
+            Array.Copy(buf, 0, sendBytes, i, DevIdLength);
+            i += DevIdLength;
             Array.Copy(Msg, 0, sendBytes, i, Msg.Length);
             i += Msg.Length;
             // The checksum is the byte-wise sum, wrapping modulo 256, of the command, id and
             // message bytes. CheckPkg verifies incoming frames the same way.
             byte bsum = 0;
-            for (int j = 4; j < i; j++)
+            for (int j = DevCtrlPkg.PkgHeadLen; j < i; j++)
             {
                 bsum += sendBytes[j];
             }
             sendBytes[i++] = bsum;
-            sendBytes[2] = (byte)((i - 4) >> 8);
-            sendBytes[1] = (byte)((i - 4));
-            sendBytes[i++] = 3;
+            sendBytes[2] = (byte)((i - DevCtrlPkg.PkgHeadLen) >> 8);
+            sendBytes[1] = (byte)((i - DevCtrlPkg.PkgHeadLen));
+            sendBytes[i++] = DevCtrlPkg.PkgTail;
             
             // A separate short-lived socket is used, so this call does not touch the receive port
             // bound in OpenRevPort. Replies are read on this socket with its own 1 s timeout.
@@ -615,30 +615,30 @@ namespace evmeTo
             byte[] sendBytes = new byte[2048];
             int i = 0;
             byte[] buf = Encoding.Default.GetBytes(Device.DeviceID);
-            if (buf.Length != 10)
+            if (buf.Length != DevIdLength)
             {
                 return;
             }
-            sendBytes[0] = 0x68;
-            sendBytes[3] = 0x68;
-            i = 4;
+            sendBytes[0] = DevCtrlPkg.PkgHeadBegin;
+            sendBytes[3] = DevCtrlPkg.PkgHeadEnd;
+            i = DevCtrlPkg.PkgHeadLen;
             sendBytes[i++] = Cmd;
-            Array.Copy(buf, 0, sendBytes, i, 10);
-            i += 10;
+            Array.Copy(buf, 0, sendBytes, i, DevIdLength);
+            i += DevIdLength;
             if (dat != null)
             {
                 Array.Copy(dat, 0, sendBytes, i, dat.Length);
                 i += dat.Length;
             }
             byte bsum = 0;
-            for (int j = 4; j < i; j++)
+            for (int j = DevCtrlPkg.PkgHeadLen; j < i; j++)
             {
                 bsum += sendBytes[j];
             }
             sendBytes[i++] = bsum;
-            sendBytes[2] = (byte)((i - 4) >> 8);
-            sendBytes[1] = (byte)((i - 4));
-            sendBytes[i++] = 3;
+            sendBytes[2] = (byte)((i - DevCtrlPkg.PkgHeadLen) >> 8);
+            sendBytes[1] = (byte)((i - DevCtrlPkg.PkgHeadLen));
+            sendBytes[i++] = DevCtrlPkg.PkgTail;
             IPEndPoint remote = new IPEndPoint(IPAddress.Parse(Device.IpAddress), 8207);
             UdpClient newSend = new UdpClient();
 
@@ -1061,19 +1061,19 @@ namespace evmeTo
             int i = 0;
             byte bsum = 0;
 
-            if (buf[0] != 0x68)
+            if (buf[0] != DevCtrlPkg.PkgHeadBegin)
             {
                 return false;
             }
-            if (buf[3] != 0x68)
+            if (buf[3] != DevCtrlPkg.PkgHeadEnd)
             {
                 return false;
             }
-            if (buf[(Len - 1)] != 3)
+            if (buf[(Len - 1)] != DevCtrlPkg.PkgTail)
             {
                 return false;
             }
-            i = 4;
+            i = DevCtrlPkg.PkgHeadLen;
             while (i < (Len - 2))
             {
                 bsum += buf[i];
