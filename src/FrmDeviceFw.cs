@@ -675,12 +675,12 @@ namespace evmeTo
                 }
                 DevConn = new DevConnect(Device, RfDevId, RfDevType);
                 byte Action;
-                // Action 3 is used when auto-configure is ticked, otherwise 1. The one-click path
-                // always uses 1.
+                // CMD_LOOKUP is used when auto-configure is ticked, otherwise CMD_CONNECT. The
+                // one-click path always uses CMD_CONNECT.
                 if (cBoxCfg.Checked)
-                    Action = 3;
+                    Action = DevConnect.CMD_LOOKUP;
                 else
-                    Action = 1;
+                    Action = DevConnect.CMD_CONNECT;
                 DevConn.MessageSend += OnDevConnMsg;
                 DevConn.StartConnect(Action);
             }
@@ -889,7 +889,7 @@ namespace evmeTo
             RfDevId = (Item.Tag as DevOnlineState).SubDevID;
             DevConn = new DevConnect(Device, RfDevId, 0xff);
             DevConn.MessageSend += OnDevConnMsg;
-            return DevConn.StartConnect(1);
+            return DevConn.StartConnect(DevConnect.CMD_CONNECT);
         }
 
         private void BtnStudy_Click(object sender, EventArgs e)
