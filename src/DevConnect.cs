@@ -316,7 +316,7 @@ namespace evmeTo
                     recvBytes = RevPacket();
                     if ((CheckPkg(recvBytes)) && (recvBytes.Length > 20) && (recvBytes[4] == 0xA0) && (recvBytes[19] == 0xAB))
                     {
-                        dev.RfDevType = (byte)(recvBytes[20] & 0xFF);	//记录物线类型
+                        dev.RfDevType = recvBytes[20];	//记录物线类型
                     }
                     SendXconnReq(dev.SubDevID, 2);			//设置数据流
                     recvBytes = RevPacket();
@@ -722,7 +722,7 @@ namespace evmeTo
             Retry = 0;
             SendXconnReq(RfDevId,Command);		// 设置数据流
             Current_State = DevConnState.State_Connecting;
-            OnMessageSend(this, new MessageEventArgs(Current_State, (uint)0));
+            OnMessageSend(this, new MessageEventArgs(Current_State, 0));
             byte[] receiveBytes = null;
             while (Current_State != DevConnState.State_Idle)
             {
@@ -766,7 +766,7 @@ namespace evmeTo
                                 {
                                     StartDownLoad();
                                     Current_State = DevConnState.State_DownLoading;
-                                    OnMessageSend(this, new MessageEventArgs(Current_State, (uint)(FileReaded / CurrentFile.FileLen)));
+                                    OnMessageSend(this, new MessageEventArgs(Current_State, FileReaded / CurrentFile.FileLen));
                                 }
                                 else
                                 {
@@ -943,10 +943,10 @@ namespace evmeTo
                     break;
                 }
                 KeyMap keyMap = new KeyMap();
-                keyMap.rfId = (byte)(PayLoad[index] & 0x0F);
-                keyMap.ctrlType = (byte)((PayLoad[index++] & 0xF0) >> 4);
-                keyMap.param = (byte)PayLoad[index++];
-                keyMap.lineId = (byte)((PayLoad[index] & 0xF0) >> 4);
+                keyMap.rfId = PayLoad[index] & 0x0F;
+                keyMap.ctrlType = (PayLoad[index++] & 0xF0) >> 4;
+                keyMap.param = PayLoad[index++];
+                keyMap.lineId = (PayLoad[index] & 0xF0) >> 4;
                 Int32 keyIndex = (PayLoad[index++] & 0x0F);
                 if(keyIndex < Box86KeyMaps.Length)
                     Box86KeyMaps[keyIndex] = keyMap;
@@ -1131,7 +1131,7 @@ namespace evmeTo
             DownloadData = null;
             StartDownLoad();
             Current_State = DevConnState.State_DownLoading;
-            OnMessageSend(this, new MessageEventArgs(Current_State, (uint)(FileReaded / CurrentFile.FileLen)));
+            OnMessageSend(this, new MessageEventArgs(Current_State, FileReaded / CurrentFile.FileLen));
         }
 
         /// <summary>
@@ -1313,7 +1313,7 @@ namespace evmeTo
             {
                 return;
             }
-            if ((UInt16)((PayLoad[1]<<8)|PayLoad[2])!=CfgOffset)
+            if (((PayLoad[1]<<8)|PayLoad[2])!=CfgOffset)
             {
                 return;
             }
@@ -1348,7 +1348,7 @@ namespace evmeTo
             {
                 return;
             }
-            if ((UInt16)((PayLoad[1] << 8) | PayLoad[2]) != CfgOffset)
+            if (((PayLoad[1] << 8) | PayLoad[2]) != CfgOffset)
             {
                 return;
             }
@@ -1427,7 +1427,7 @@ namespace evmeTo
                         else
                         {
                             //打开进度条
-                            OnMessageSend(this, new MessageEventArgs(Current_State, (uint)((FileReaded * 100) / CurrentFile.FileLen)));
+                            OnMessageSend(this, new MessageEventArgs(Current_State, (FileReaded * 100) / CurrentFile.FileLen));
                         }
                     }
                     break;
