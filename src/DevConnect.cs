@@ -993,7 +993,7 @@ namespace evmeTo
         /// </summary>
         private void StartDownLoad()
         {
-            byte DatLen = (byte)(RfDevId == 0xFE ? DevIdLength : 9);
+            byte DatLen = (byte)(RfDevId == 0xFE ? 10 : 9);
             byte[] dat = new byte[DatLen];
             UInt32 Filelen = CurrentFile.FileLen;
             dat[0] = (byte)(DatLen - 1);
